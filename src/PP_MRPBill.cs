@@ -395,6 +395,16 @@ namespace ZENLEREX.Client.PP
 			}
 		}
 		/// <summary>
+		/// 修改操作
+		/// </summary>
+		private void UpdateButtonOperation()
+		{
+			if(FindControl(QueryConditionObjectCode).Text.Trim() == "")
+                MessageWindow.Show("当前无可操作的单据！", StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			else
+				OperationState = 1;
+		}
+		/// <summary>
 		/// 删除操作
 		/// </summary>
 		private void DelButtonOperation()

@@ -665,6 +665,7 @@ namespace ZENLEREX.Client.PP
 					}
 					else gridQuery1[gridQuery1.Row,"Select"]="True";
 				}
+				else MRPMxList();
 			}
 		}
 
