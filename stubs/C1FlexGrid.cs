@@ -10,7 +10,7 @@ namespace C1.Win.C1FlexGrid
 {
 	public class C1FlexGrid : Panel, ISupportInitialize
 	{
-		private DataGridView Grid = new DataGridView();
+		private DataGridView Grid = new Cells();
 		private DataTable Table;
 		private int UnboundRowsCount = 1;
 		public RowCollection Rows;
@@ -71,6 +71,15 @@ namespace C1.Win.C1FlexGrid
 
 		public void EndInit()
 		{
+		}
+
+		/// <summary>The shown cells; read-only, so Esc is left to the form as in a grid that is not editing.</summary>
+		private class Cells : DataGridView
+		{
+			protected override bool ProcessDialogKey(Keys KeyData)
+			{
+				return KeyData != Keys.Escape && base.ProcessDialogKey(KeyData);
+			}
 		}
 
 		public class RowCollection
