@@ -84,7 +84,6 @@ namespace ZENLEREX.Client.PP.Tests
 				Ui.DoubleClick(Grid, Ui.RowOf(Grid, "PlanSumMainID", "3"), "Select");
 				Ui.Click(List, "RecoverButton");
 				Assert.Equal(new[] { "恢复完成！" }, Ui.Messages);
-				Grid = Ui.Grid(List);
 				Assert.Null(Grid[Ui.RowOf(Grid, "PlanSumMainID", "3"), "PlanMainID"]);
 			}
 		}
@@ -122,7 +121,6 @@ namespace ZENLEREX.Client.PP.Tests
 				Ui.Click(List, "RecoverButton");
 				Assert.Equal(new[] { "当前用户没有此操作的权限！", "当前用户没有此操作的权限！" }, Ui.Messages);
 				Ui.Click(List, "RefreshButton");
-				Grid = Ui.Grid(List);
 				Assert.Null(Grid[Ui.RowOf(Grid, "PlanSumMainID", "1"), "PlanMainID"]);
 				Assert.Equal("1", Grid[Ui.RowOf(Grid, "PlanSumMainID", "3"), "PlanMainID"]);
 			}

@@ -12,7 +12,7 @@ namespace ZENLEREX.Win.Frm
 	/// </summary>
 	public class FrmBill : FrmBase
 	{
-		private FlowLayoutPanel InputPanel = new FlowLayoutPanel();
+		private InputTextPanel InputPanel = new InputTextPanel();
 		private string _InputTextStylesCode;
 		private int _OperationState = 2;
 
@@ -54,11 +54,7 @@ namespace ZENLEREX.Win.Frm
 			set
 			{
 				_InputTextStylesCode = value;
-				InputPanel.Controls.Clear();
-				foreach (DataRow Style in CommonFunction.GetStyles(value))
-				{
-					InputPanel.Controls.Add(new InputText(Style));
-				}
+				InputPanel.Build(value);
 				SetInputReadOnly();
 			}
 		}
@@ -111,10 +107,7 @@ namespace ZENLEREX.Win.Frm
 
 		public void BillInputControlResume()
 		{
-			foreach (InputText Input in InputPanel.Controls)
-			{
-				Input.Text = "";
-			}
+			InputPanel.Resume();
 		}
 
 		/// <summary>
@@ -122,12 +115,7 @@ namespace ZENLEREX.Win.Frm
 		/// </summary>
 		public bool BillDataValidity()
 		{
-			foreach (InputText Input in InputPanel.Controls)
-			{
-				if (!Input.DataValidity())
-					return false;
-			}
-			return true;
+			return InputPanel.DataValidity();
 		}
 
 		/// <summary>

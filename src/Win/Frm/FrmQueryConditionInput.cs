@@ -1,7 +1,6 @@
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ZENLEREX.Win.Common;
 using ZENLEREX.Win.UserControl.InputText;
 
 namespace ZENLEREX.Win.Frm
@@ -13,7 +12,7 @@ namespace ZENLEREX.Win.Frm
 	{
 		protected Button OkButton = new Button();
 		protected Button DefaultButton = new Button();
-		private FlowLayoutPanel InputPanel = new FlowLayoutPanel();
+		private InputTextPanel InputPanel = new InputTextPanel();
 		private string _InputControlsStylesCode;
 
 		public FrmQueryConditionInput()
@@ -45,11 +44,7 @@ namespace ZENLEREX.Win.Frm
 			set
 			{
 				_InputControlsStylesCode = value;
-				InputPanel.Controls.Clear();
-				foreach (DataRow Style in CommonFunction.GetStyles(value))
-				{
-					InputPanel.Controls.Add(new InputText(Style));
-				}
+				InputPanel.Build(value);
 			}
 		}
 
@@ -63,10 +58,7 @@ namespace ZENLEREX.Win.Frm
 		/// </summary>
 		public void InputControlResume()
 		{
-			foreach (InputText Input in InputPanel.Controls)
-			{
-				Input.Text = "";
-			}
+			InputPanel.Resume();
 		}
 
 		/// <summary>
@@ -79,10 +71,10 @@ namespace ZENLEREX.Win.Frm
 			{
 				Condition.Columns.Add(Column);
 			}
+			if (!InputPanel.DataValidity())
+				return false;
 			foreach (InputText Input in InputPanel.Controls)
 			{
-				if (!Input.DataValidity())
-					return false;
 				if (Input.Text.Trim() != "")
 					Condition.Rows.Add(new object[] { Input.Name, Input.Text.Trim(), Input.FieldName, Input.DataType, Input.QueryConnectionType });
 			}
