@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Data;
 
 namespace ZENLEREX.Win.Common
@@ -22,7 +23,7 @@ namespace ZENLEREX.Win.Common
 		/// <summary>
 		/// 以各表的副本建立请求并交给应用服务器执行
 		/// </summary>
-		public bool Execute(string ObjectCode, DataTable[] Tables, out DataSet OutDataSet)
+		public bool Execute(string ObjectCode, IEnumerable Tables, out DataSet OutDataSet)
 		{
 			DataSet InDataSet = CreatInDataSet(ObjectCode);
 			foreach (DataTable Table in Tables)

@@ -146,9 +146,7 @@ namespace ZENLEREX.Win.Frm
 
 		public bool SaveOperation(string ObjectCode, DataSet Source, out DataSet Result)
 		{
-			DataTable[] Tables = new DataTable[Source.Tables.Count];
-			Source.Tables.CopyTo(Tables, 0);
-			return new AccessDataSet().Execute(ObjectCode, Tables, out Result);
+			return new AccessDataSet().Execute(ObjectCode, Source.Tables, out Result);
 		}
 
 		public bool DeleteOperation(string ObjectCode, out DataSet Result)

@@ -47,10 +47,8 @@ namespace ZENLEREX.Win.Frm
 		/// </summary>
 		public void QueryOperation()
 		{
-			DataTable[] Tables = new DataTable[QueryCondition.Tables.Count];
-			QueryCondition.Tables.CopyTo(Tables, 0);
 			DataSet OutDataSet;
-			if (new AccessDataSet().Execute(ServerQueryOperationObjectCode, Tables, out OutDataSet))
+			if (new AccessDataSet().Execute(ServerQueryOperationObjectCode, QueryCondition.Tables, out OutDataSet))
 			{
 				QueryReturnTable = OutDataSet.Tables[QueryReturnTableName];
 				gridQuery1.BindData(QueryReturnTable, InputControlsStylesCode);
