@@ -272,7 +272,10 @@ namespace ZENLEREX.Client.PP
             {
                 // A copy is added because a DataTable can belong to only one DataSet at a time.
                 // This also keeps the caller's table out of QueryCondition.
-                this.QueryCondition.Tables.Add(_QueryOtherCondition.Copy());
+                // The copy takes the name "QueryOtherCondition", whatever the caller's table is called.
+                System.Data.DataTable OtherCondition = _QueryOtherCondition.Copy();
+                OtherCondition.TableName = "QueryOtherCondition";
+                this.QueryCondition.Tables.Add(OtherCondition);
             }
             if (QueryCondition != null)
             {

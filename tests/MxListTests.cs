@@ -1,3 +1,4 @@
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -28,6 +29,26 @@ namespace ZENLEREX.Client.PP.Tests
 				Assert.Equal(2, Second.Rows.Count);
 				Assert.Equal("800", Second[1, "Quantity"]);
 				Assert.Null(Grid[1, "Select"]);
+			}
+		}
+
+		[Fact]
+		public void ACallersTableUnderAnotherNameIsSentOnEveryQuery()
+		{
+			using (Ui Ui = new Ui())
+			{
+				DataSet Condition = new DataSet();
+				Condition.Tables.Add("QueryCondition").Columns.AddRange(new[] { new DataColumn("Name"), new DataColumn("Value") });
+				DataTable Other = new DataTable("Other");
+				Other.Columns.Add("PlanSumMainID");
+				Other.Rows.Add(new object[] { "1" });
+				PP_MRPMxList Detail = new PP_MRPMxList();
+				Detail.QueryCondition = Condition;
+				Detail.QueryOtherCondition = Other;
+				Detail.Show();
+				Ui.Click(Detail, "RefreshButton");
+				Assert.Equal(3, Ui.Grid(Detail).Rows.Count);
+				Assert.Empty(Ui.Messages);
 			}
 		}
 
