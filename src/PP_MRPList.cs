@@ -277,6 +277,7 @@ namespace ZENLEREX.Client.PP
 					QueryCondition=PP_MRPQcDialog.QueryCondition;
 					QueryOperation();
 				}
+				PP_MRPQcDialog.Dispose();
 			}
 			else
 			{
@@ -620,7 +621,7 @@ namespace ZENLEREX.Client.PP
 			// Opens the bill only for a real data row. It returns quietly when the grid has no
 			// data rows, when the header row is current, or when the key column is null or "0".
 			if(this.gridQuery1.Rows.Count==this.gridQuery1.Rows.Fixed)return;
-			if(gridQuery1.Row==gridQuery1.Rows.Fixed-1)return;
+			if(gridQuery1.Row<gridQuery1.Rows.Fixed)return;
 			if(gridQuery1[gridQuery1.Row,this.BrowseQueryConditionColmnsCode]==null )return;
 			if(gridQuery1[gridQuery1.Row,this.BrowseQueryConditionColmnsCode].ToString().Trim()=="0")return;
 			UpdateBrowseRowQueryCondition();
