@@ -111,7 +111,7 @@ namespace ZENLEREX.Client.PP
             this.ExitButton});
             this.toolBarBase.Name = "toolBarBase";
             this.toolBarBase.Size = new System.Drawing.Size(1152, 43);
-            this.toolBarBase.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.BaseSettoolBar_ButtonClick);
+            this.toolBarBase.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBarBase_ButtonClick);
             this.imageListBase.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListBase.ImageStream")));
             this.TitleBar.Name = "TitleBar";
             // 
@@ -292,9 +292,9 @@ namespace ZENLEREX.Client.PP
 
 		#region 窗体控件鼠标、键盘事件处理方法集
 		// <summary>
-		// 出发工具栏的BaseSettoolBar按钮的鼠标点击消息
+		// 出发工具栏的toolBarBase按钮的鼠标点击消息
 		// </summary>  
-		private void BaseSettoolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+		private void toolBarBase_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
             // Dispatch is by Tag text. Buttons without a Tag, such as RecoverButton, ListButton
             // and the separators, do nothing here.
