@@ -373,7 +373,7 @@ namespace ZENLEREX.Client.PP
 			int TempCount=0;
 			// The name passed here selects the server operation that Execute runs. The recover
 			// action uses "PP_MRP_Recover" instead.
-			DataSet ResultDataSet=new ZENLEREX.Win.Common.AccessDataSet().CreatInDataSet("PP_MRP_Execute");
+			DataSet InDataSet=new ZENLEREX.Win.Common.AccessDataSet().CreatInDataSet("PP_MRP_Execute");
 			DataTable OperationTable=new DataTable("OperationTable");
 			OperationTable.Columns.Add("Maker");
 			OperationTable.Columns.Add("Billdate");
@@ -384,7 +384,7 @@ namespace ZENLEREX.Client.PP
 			dr["Maker"]=ZENLEREX.Win.Common.StaticVariable.OperationUserCode.ToString().Trim();
 			dr["Billdate"]=ZENLEREX.Win.Common.StaticVariable.NewDateTime ;
 			OperationTable.Rows.Add(dr);
-			ResultDataSet.Tables.Add(OperationTable);
+			InDataSet.Tables.Add(OperationTable);
 			
 			DataTable ExecuteTable=new DataTable("ExecuteTable");
 			ExecuteTable.Columns.Add("PlanSumMainID");
@@ -406,7 +406,7 @@ namespace ZENLEREX.Client.PP
 					else gridQuery1[i,"Select"]= false;
 				}
 			}
-			ResultDataSet.Tables.Add(ExecuteTable);
+			InDataSet.Tables.Add(ExecuteTable);
 
 
 
@@ -421,11 +421,11 @@ namespace ZENLEREX.Client.PP
 			{
 				DataSet DataSetReturn=new DataSet();
 				//******************************回传过程 and 格式检查
-				if(ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(ResultDataSet,out DataSetReturn)) 
+				if(ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(InDataSet,out DataSetReturn)) 
 				{
 					// After the server succeeds, the list is queried again so that processed
 					// summaries show their new state before the completion message appears.
-					ResultDataSet.Dispose();//返回true 关闭
+					InDataSet.Dispose();//返回true 关闭
 					QueryOperation();//刷新
 
 					ZENLEREX.Win.Common.MessageWindow.Show(""+TypeName+"完成！",ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -439,14 +439,14 @@ namespace ZENLEREX.Client.PP
 		{
 			int TempCount=0;
 			int PlanMainID=0;
-			DataSet ResultDataSet=new ZENLEREX.Win.Common.AccessDataSet().CreatInDataSet("PP_MRP_Recover");
+			DataSet InDataSet=new ZENLEREX.Win.Common.AccessDataSet().CreatInDataSet("PP_MRP_Recover");
 			DataTable OperationTable=new DataTable("OperationTable");
 			OperationTable.Columns.Add("Maker");
 			
 			DataRow dr = OperationTable.NewRow();
 			dr["Maker"]=ZENLEREX.Win.Common.StaticVariable.OperationUserCode.ToString().Trim();
 			OperationTable.Rows.Add(dr);
-			ResultDataSet.Tables.Add(OperationTable);
+			InDataSet.Tables.Add(OperationTable);
 			
 			DataTable ExecuteTable=new DataTable("ExecuteTable");
 			ExecuteTable.Columns.Add("PlanSumMainID");
@@ -470,7 +470,7 @@ namespace ZENLEREX.Client.PP
 					else gridQuery1[i,"Select"]= false;
 				}
 			}
-			ResultDataSet.Tables.Add(ExecuteTable);
+			InDataSet.Tables.Add(ExecuteTable);
 
 
 
@@ -483,9 +483,9 @@ namespace ZENLEREX.Client.PP
 			{
 				DataSet DataSetReturn=new DataSet();
 				//******************************回传过程 and 格式检查
-				if(ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(ResultDataSet,out DataSetReturn)) 
+				if(ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(InDataSet,out DataSetReturn)) 
 				{
-					ResultDataSet.Dispose();//返回true 关闭
+					InDataSet.Dispose();//返回true 关闭
 					QueryOperation();//刷新
 					ZENLEREX.Win.Common.MessageWindow.Show(""+TypeName+"完成！",ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
