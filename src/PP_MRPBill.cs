@@ -409,7 +409,7 @@ namespace ZENLEREX.Client.PP
 		/// </summary>
 		private void DelButtonOperation()
 		{
-			DataSet rsResult = new DataSet();
+			DataSet rsResult;
 			if(FindControl(QueryConditionObjectCode).Text.Trim() == "")
                 MessageWindow.Show("当前无可操作的单据！", StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			else

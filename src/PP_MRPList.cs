@@ -311,10 +311,10 @@ namespace ZENLEREX.Client.PP
 						Select_ReCall_All(false);
 					break;
 				case "DeliveButton":
-					RunButtonOperation(e.Button.Text.ToString());
+					RunButtonOperation(e.Button.Text);
 					break;
 				case "RecoverButton":
-					RecoverButtonOperation(e.Button.Text.ToString());
+					RecoverButtonOperation(e.Button.Text);
 					break;
 				case "RefreshButton":
 					QueryButtonOperation(false);
@@ -381,7 +381,7 @@ namespace ZENLEREX.Client.PP
 			DataRow dr = OperationTable.NewRow();
 			// Maker and Billdate are sent as the single row of OperationTable, alongside one
 			// ExecuteTable row for each ticked summary.
-			dr["Maker"]=ZENLEREX.Win.Common.StaticVariable.OperationUserCode.ToString().Trim();
+			dr["Maker"]=ZENLEREX.Win.Common.StaticVariable.OperationUserCode.Trim();
 			dr["Billdate"]=ZENLEREX.Win.Common.StaticVariable.NewDateTime ;
 			OperationTable.Rows.Add(dr);
 			InDataSet.Tables.Add(OperationTable);
@@ -389,7 +389,6 @@ namespace ZENLEREX.Client.PP
 			DataTable ExecuteTable=new DataTable("ExecuteTable");
 			ExecuteTable.Columns.Add("PlanSumMainID");
 			
-			dr = ExecuteTable.NewRow();
 			for (int i=this.gridQuery1.Rows.Fixed;i<this.gridQuery1.Rows.Count;i++)
 			{
 				// Only rows whose Select text is exactly "True" are sent. Any other non-null value
@@ -419,7 +418,7 @@ namespace ZENLEREX.Client.PP
 			}
 			else 
 			{
-				DataSet DataSetReturn=new DataSet();
+				DataSet DataSetReturn;
 				//******************************回传过程 and 格式检查
 				if(ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(InDataSet,out DataSetReturn)) 
 				{
@@ -428,7 +427,7 @@ namespace ZENLEREX.Client.PP
 					InDataSet.Dispose();//返回true 关闭
 					QueryOperation();//刷新
 
-					ZENLEREX.Win.Common.MessageWindow.Show(""+TypeName+"完成！",ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					ZENLEREX.Win.Common.MessageWindow.Show(TypeName+"完成！",ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
 				}
 				else ZENLEREX.Win.Common.MessageWindow.Show(DataSetReturn.Tables["Exception"].Rows[0]["Message"].ToString().Trim(),ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);	
@@ -438,20 +437,18 @@ namespace ZENLEREX.Client.PP
 		private void RecoverButtonOperation(string TypeName)
 		{
 			int TempCount=0;
-			int PlanMainID=0;
 			DataSet InDataSet=new ZENLEREX.Win.Common.AccessDataSet().CreatInDataSet("PP_MRP_Recover");
 			DataTable OperationTable=new DataTable("OperationTable");
 			OperationTable.Columns.Add("Maker");
 			
 			DataRow dr = OperationTable.NewRow();
-			dr["Maker"]=ZENLEREX.Win.Common.StaticVariable.OperationUserCode.ToString().Trim();
+			dr["Maker"]=ZENLEREX.Win.Common.StaticVariable.OperationUserCode.Trim();
 			OperationTable.Rows.Add(dr);
 			InDataSet.Tables.Add(OperationTable);
 			
 			DataTable ExecuteTable=new DataTable("ExecuteTable");
 			ExecuteTable.Columns.Add("PlanSumMainID");
 			ExecuteTable.Columns.Add("PlanMainID");
-			dr = ExecuteTable.NewRow();
 			for (int i=this.gridQuery1.Rows.Fixed;i<this.gridQuery1.Rows.Count;i++)
 			{
 				if(gridQuery1[i,"Select"]!=null)
@@ -481,13 +478,13 @@ namespace ZENLEREX.Client.PP
 			}
 			else 
 			{
-				DataSet DataSetReturn=new DataSet();
+				DataSet DataSetReturn;
 				//******************************回传过程 and 格式检查
 				if(ZENLEREX.Win.Common.StaticVariable.sZENLEREXWebService.Execute(InDataSet,out DataSetReturn)) 
 				{
 					InDataSet.Dispose();//返回true 关闭
 					QueryOperation();//刷新
-					ZENLEREX.Win.Common.MessageWindow.Show(""+TypeName+"完成！",ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					ZENLEREX.Win.Common.MessageWindow.Show(TypeName+"完成！",ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
 				}
 				else ZENLEREX.Win.Common.MessageWindow.Show(DataSetReturn.Tables["Exception"].Rows[0]["Message"].ToString().Trim(),ZENLEREX.Win.Common.StaticVariable.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);	
@@ -498,8 +495,7 @@ namespace ZENLEREX.Client.PP
 		private void MRPMxList()
 		{
 			string PlanSumMainID="",MaterialCode="",MaterialName="",Model="",PrimaryUnitName="";
-			// This test is the same as Row >= Rows.Fixed, meaning a data row is current.
-			if(gridQuery1.Row>gridQuery1.Rows.Fixed-1) 
+			if(gridQuery1.Row>=gridQuery1.Rows.Fixed) 
 			{
 				PlanSumMainID=gridQuery1[gridQuery1.Row,"PlanSumMainID"].ToString().Trim();
 				MaterialCode=gridQuery1[gridQuery1.Row,"MaterialCode"].ToString().Trim();
@@ -656,7 +652,7 @@ namespace ZENLEREX.Client.PP
 			{
 				// A double-click toggles the tick only on the Select column of a data row. A null
 				// or non-"True" value becomes "True", and "True" becomes null.
-				if(gridQuery1.Col ==Convert.ToInt64(this.gridQuery1.Cols["Select"].Index.ToString()))
+				if(gridQuery1.Col ==this.gridQuery1.Cols["Select"].Index)
 				{
 					if(gridQuery1[gridQuery1.Row,"Select"]!=null)
 					{
